@@ -1,0 +1,2 @@
+<%@ Page Inherits="Welririx.UI.Web.Controls.Page" %>
+<%-- Stand-in for the Welririx icon catalogue: an empty page. --%>
