@@ -46,7 +46,7 @@ namespace Welririx.AssetManagement
 			{
 				result += LoadTree();
 
-				result += SwapView("informationContainer", PagePath + "/BlankControl.ascx");
+				result += SwapView("informationContainer", PagePath + "/BlankPageControl.ascx");
 
 				Grid grid = FindControl("gTreeNodeChildren") as Grid;
 				if (grid != null)
@@ -327,7 +327,7 @@ namespace Welririx.AssetManagement
 			}
 			else
 			{
-				result += SwapView("informationContainer", PagePath + "/BlankControl.ascx");
+				result += SwapView("informationContainer", PagePath + "/BlankPageControl.ascx");
 			}
 			Grid grid = FindControl("gTreeNodeChildren") as Grid;
 			if (grid != null)

@@ -1,0 +1,3 @@
+<%@ Control Inherits="Welririx.AssetManagement.TreePanelGrid" %>
+<wx:Grid ID="gTreeNodeChildren" runat="server" RowDeleted="OnDeleteGridRow" />
+<button name="OnAddGridRow">Add asset types</button>
