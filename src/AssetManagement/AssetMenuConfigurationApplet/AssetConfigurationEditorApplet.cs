@@ -111,8 +111,7 @@ namespace Welririx.AssetManagement
 							treeNode = new TreeNodeWeb(itemConfigElement.DisplayText, itemConfigElement.DisplayText);
 							treeNode.MightHaveChildren = false;   //No children from the outset
 
-							MenuCommand commandOption = null;
-							commandOption = new MenuCommand(deleteText, "OnDeleteTreeNode");
+							MenuCommand commandOption = new MenuCommand(deleteText, "OnDeleteTreeNode");
 							treeNode.ContextMenu.Add(commandOption);
 
 							commandOption = new MenuCommand(editText, "OnEditTreeNode");
@@ -153,8 +152,7 @@ namespace Welririx.AssetManagement
 						treeNode = new TreeNodeWeb(itemConfigElement.DisplayText, itemConfigElement.DisplayText);
 						treeNode.MightHaveChildren = false; //No children from the outset
 
-						MenuCommand commandOption = null;
-						commandOption = new MenuCommand(deleteText, "OnDeleteTreeNode");
+						MenuCommand commandOption = new MenuCommand(deleteText, "OnDeleteTreeNode");
 						treeNode.ContextMenu.Add(commandOption);
 
 						commandOption = new MenuCommand(editText, "OnEditTreeNode");
@@ -207,7 +205,7 @@ namespace Welririx.AssetManagement
 			{
 				GridState gridState = (GridState) parameters[0];
 				string nodeName = GetCurrentTreeNode();
-				foreach (object assetTypeObj in (object[])gridState.SelectedKeys)
+				foreach (object assetTypeObj in gridState.SelectedKeys)
 				{
 					IAssetType assetType = NewComponent<IAssetType>();
 					assetType.AssetType = Converter.CastToInt(assetTypeObj);
@@ -223,8 +221,7 @@ namespace Welririx.AssetManagement
 		{
 			Result result = Result.Success;
 
-			AttachmentInfo attachmentInfo;
-			attachmentInfo = new AttachmentInfo();
+			AttachmentInfo attachmentInfo = new AttachmentInfo();
 			IAttachmentLinkCollection colAttLink = null;
 
 			result += CallChildApplet(
